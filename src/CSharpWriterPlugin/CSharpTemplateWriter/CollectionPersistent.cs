@@ -1,0 +1,72 @@
+using System;
+
+using Welvevio.DataLayerGenerator.BusinessLayer;
+using Welvevio.DataLayerGenerator.DataLayer.Storages;
+
+namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
+{
+    internal class CollectionPersistent : IGeneratedObject
+    {
+        private Settings _setting;
+        #region Private vars
+
+        private Table _table;
+
+        private string _id = Guid.NewGuid().ToString();
+        #endregion
+
+        #region Class constructor
+
+        public CollectionPersistent(Table table, Settings setting)
+        {
+            if (table == null)
+            {
+                throw new ArgumentNullException("table", "Table is null.");
+            }
+
+            _table = table;
+            _setting = setting;
+
+        }
+
+        #endregion
+
+        #region Public vars
+
+        public Table Table
+        {
+            get { return _table; }
+        }
+        #endregion
+
+        #region IPersistentInfo Members
+
+        public bool Generate
+        {
+            get { return _table.Generate; }
+            set { _table.Generate = value; }
+        }
+
+        public string ID
+        {
+            get { return _id; }
+        }
+
+        public string Name
+        {
+            get
+            {
+                    return _setting.GetCollectionName(_table.PersistentName);
+            }
+        }
+
+
+        public IPersistentCreator GetPersistentCreator(Settings Settings, Template template)
+        {
+            return new CollectionCreator(Settings, _table, template);
+        }
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
+{
+    public enum HelperClassType
+    {
+        GenericCollection,
+        DatabaseHelper,
+        ParameterCache
+    }
+}

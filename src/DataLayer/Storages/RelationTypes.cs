@@ -1,0 +1,9 @@
+namespace Welvevio.DataLayerGenerator.DataLayer.Storages
+{
+	public enum RelationTypes
+    {
+        OneToMany,
+        OneToOne,
+        ManyToMany
+	}
+}

@@ -1,0 +1,7 @@
+namespace Welvevio.DataLayerGenerator.BusinessLayer
+{
+	public interface IPersistentCreator
+    {
+        string GetPersistent();
+    }
+}

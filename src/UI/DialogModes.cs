@@ -1,0 +1,8 @@
+namespace Welvevio.DataLayerGenerator.UI
+{
+	public enum DialogModes
+	{
+		New,
+		Edit
+	}
+}
