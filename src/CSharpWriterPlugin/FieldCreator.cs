@@ -1,6 +1,5 @@
 using System;
 
-using ComponentLibrary;
 using Welvevio.DataLayerGenerator.DataLayer.Storages;
 using Welvevio.DataLayerGenerator.DataLayer;
 using Welvevio.DataLayerGenerator.BusinessLayer;

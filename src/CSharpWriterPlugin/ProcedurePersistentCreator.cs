@@ -4,9 +4,7 @@ using System.Text;
 using System.Data;
 using System.Xml;
 
-using ComponentLibrary;
 using Welvevio.DataLayerGenerator.DataLayer.Storages;
-using Welvevio.DataLayerGenerator.DataLayer.IO;
 using Welvevio.DataLayerGenerator.BusinessLayer;
 
 using Welvevio.DataLayerGenerator.CSharpWriterPlugin.Properties;

@@ -1,7 +1,6 @@
 using System;
 using Welvevio.DataLayerGenerator.DataLayer;
 
-using Welvevio.DataLayerGenerator.DataLayer.IO;
 
 namespace Welvevio.DataLayerGenerator.DataLayer.Storages
 {

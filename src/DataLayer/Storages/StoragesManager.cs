@@ -24,7 +24,7 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Storages
 
         public StoragesManager()
         {
-            _path = string.Format("{0}\\{1}", Environment.CurrentDirectory, FILE_NAME );
+            _path = Path.Combine(Environment.CurrentDirectory, FILE_NAME);
         }
 
         #endregion

@@ -20,7 +20,7 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
         #region Generation Methods
 
         private List<IGeneratedObject> _persistents;
-        private const string GENERATED_FILE_NAME= "{0}\\{1}.sql";
+        private const string GENERATED_FILE_NAME= "{0}.sql";
 
         
         private string TemplateDirectory
@@ -84,7 +84,7 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
             
             if (!_settings.CreateSingleSQLFile)
             {
-                filePath = string.Format(GENERATED_FILE_NAME, settings.OutputDirectoy, persistentName);
+                filePath = Path.Combine(settings.OutputDirectoy, string.Format(GENERATED_FILE_NAME, persistentName));
                 
                 if (File.Exists(filePath))
                     throw  new NotSupportedException("File already exists. Please delete the existing file frist.");
@@ -92,7 +92,7 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
             }
             else
             {
-                filePath = string.Format(GENERATED_FILE_NAME, settings.OutputDirectoy, "SQLScript");
+                filePath = Path.Combine(settings.OutputDirectoy, string.Format(GENERATED_FILE_NAME, "SQLScript"));
             }
 
                 using (TextWriter tw = File.AppendText(filePath))

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
-using Welvevio.DataLayerGenerator.BusinessLayer.Properties;
 using Welvevio.DataLayerGenerator.DataLayer.Storages;
 using System.Data.SqlClient;
 

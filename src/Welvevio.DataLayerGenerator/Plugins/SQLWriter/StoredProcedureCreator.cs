@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Text;
 using System.Xml;
 
-using Welvevio.DataLayerGenerator.SQLWriterPlugin.Template;
 using Welvevio.DataLayerGenerator.BusinessLayer;
 using Welvevio.DataLayerGenerator.DataLayer.Storages;
 using Welvevio.DataLayerGenerator.SQLWriterPlugin.Properties;

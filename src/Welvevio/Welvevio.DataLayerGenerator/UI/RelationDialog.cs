@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Welvevio.DataLayerGenerator.DataLayer.Storages;
-using Welvevio.DataLayerGenerator.DataLayer.Config;
 using Welvevio.DataLayerGenerator.DataLayer;
 
 namespace Welvevio.DataLayerGenerator.UI
