@@ -427,6 +427,7 @@ namespace Welvevio.DataLayerGenerator.UI
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("$this.BackgroundImage")));
+            this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.ClientSize = new System.Drawing.Size(833, 651);
             this.Controls.Add(this.lblVersion);
             this.Controls.Add(this.lnkCopyConnectionString);
