@@ -147,27 +147,33 @@ INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueide
 			if (collectionName != "Indexes")
 				return Engine.GetSchema(collectionName, restrictions);
 
-			// OLE DB lists one row per index column, and marks the index of the primary key.
+			// OLE DB lists one row per index column, and marks the index of the primary key. Mono.Data.Sqlite
+			// adds an index for a rowid key, which a table whose key has an index of its own does not have.
 			DataTable indexes = Engine.GetSchema("Indexes");
 			DataTable result = indexes.Clone();
 			foreach (DataRow column in Engine.GetSchema("IndexColumns").Rows)
 			{
+				string table = (string)column["TABLE_NAME"];
+				string name = (string)column["INDEX_NAME"];
+				string primaryKeyIndex = PrimaryKeyIndex(table);
+				if (primaryKeyIndex != null && name.StartsWith("sqlite_master_PK_"))
+					continue;
+
 				DataRow index = indexes.Select(string.Format("TABLE_NAME='{0}' AND INDEX_NAME='{1}'",
-					column["TABLE_NAME"].ToString().Replace("'", "''"), column["INDEX_NAME"].ToString().Replace("'", "''")))[0];
+					table.Replace("'", "''"), name.Replace("'", "''")))[0];
 				DataRow row = result.Rows.Add(index.ItemArray);
 				row["COLUMN_NAME"] = column["COLUMN_NAME"];
-				row["PRIMARY_KEY"] = (bool)index["PRIMARY_KEY"] || IsPrimaryKeyIndex((string)index["TABLE_NAME"], (string)index["INDEX_NAME"]);
+				row["PRIMARY_KEY"] = primaryKeyIndex == null ? index["PRIMARY_KEY"] : name == primaryKeyIndex;
 			}
 			return result;
 		}
 
-		private bool IsPrimaryKeyIndex(string table, string index)
+		private string PrimaryKeyIndex(string table)
 		{
-			using (SqliteCommand command = new SqliteCommand("SELECT origin FROM pragma_index_list(?) WHERE name = ?", Engine))
+			using (SqliteCommand command = new SqliteCommand("SELECT name FROM pragma_index_list(?) WHERE origin = 'pk'", Engine))
 			{
 				command.Parameters.AddWithValue("@table", table);
-				command.Parameters.AddWithValue("@index", index);
-				return "pk".Equals(command.ExecuteScalar());
+				return command.ExecuteScalar() as string;
 			}
 		}
 
