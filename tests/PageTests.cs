@@ -58,6 +58,22 @@ namespace Welvevio.DataLayerGenerator.Tests
 		}
 
 		[Fact]
+		public void RelationsPageListsTheCustomRelationsThatTheRelationDialogEdits()
+		{
+			Relation relation = new Relation();
+			RelationDialog dialog = new RelationDialog(DialogModes.New, relation);
+			Assert.Equal(7, Pages.Control<ComboBox>(dialog, "parentObjectsComboBox").Items.Count);
+
+			relation.ParentTable = Find(_schema, "Categories");
+			relation.ChildTable = Find(_schema, "Products");
+			_schema.CustomRelations.Add(relation);
+			RelationsPage page = new RelationsPage();
+			page.Show();
+			Assert.Equal("Category", Pages.Control<ListView>(page, "relationsListView").Items[0].Text);
+			Pages.Close(page);
+		}
+
+		[Fact]
 		public void RelationItemDialogSetsBothFieldsOrSaysSo()
 		{
 			RelationItem item = new RelationItem();
