@@ -16,7 +16,7 @@ namespace Welvevio.DataLayerGenerator.UI
 
 		#endregion Fields
 
-		#region Methods (2)
+		#region Methods (3)
 
 		/// <summary>
 		/// Shows another page of the program in place of this one.
