@@ -84,6 +84,25 @@ namespace Welvevio.DataLayerGenerator.Tests
 			_settings.StorageSchema.CustomRelations.Add(relation);
 		}
 
+		private void AddManyToManyRelation()
+		{
+			Relation relation = new Relation();
+			relation.RelationType = RelationTypes.ManyToMany;
+			relation.ParentTable = Find(_settings.StorageSchema, "Products");
+			relation.ChildTable = Find(_settings.StorageSchema, "Orders");
+			relation.WeakTable = Find(_settings.StorageSchema, "OrderDetails");
+			relation.ParentProperty = "OrderedIn";
+			RelationItem item = new RelationItem();
+			item.ParentField = relation.ParentTable.Fields[0];
+			item.ChildField = relation.WeakTable.Fields[1];
+			relation.Relations.Add(item);
+			RelationItem weakItem = new RelationItem();
+			weakItem.ParentField = relation.WeakTable.Fields[0];
+			weakItem.ChildField = relation.ChildTable.Fields[0];
+			relation.WeakRelations.Add(weakItem);
+			_settings.StorageSchema.CustomRelations.Add(relation);
+		}
+
 		[Fact]
 		public void SqlScriptOfEveryTableParses()
 		{
@@ -138,10 +157,12 @@ namespace Welvevio.DataLayerGenerator.Tests
 			_settings.StronglyTypeNaming = collectionNaming;
 			_settings.GenerateStoredProcedureCSharpClass = true;
 			AddCustomRelation();
+			AddManyToManyRelation();
 
 			Assert.Empty(Generate(new CSharpWriterPlugin.WriterPluginImplementor()));
 			CompilerResults results = CompileCSharp();
 			Assert.Empty(results.Errors);
+			Assert.Matches(@"OrderedIn\s+\{\s+get\s+\{\s+\w+ result = new \w+\(\);\s+foreach \(OrderDetailBase link", File.ReadAllText(Path.Combine(_output, "ProductBase.cs")));
 			Assert.NotNull(results.CompiledAssembly.GetType("NorthWind.Data.CategoryPrimaryKey"));
 			Assert.Contains("Initial Catalog=NorthWind", File.ReadAllText(Path.Combine(_output, "Welvevio.DataLayer.config")));
 		}

@@ -55,7 +55,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
 					properties += "\r\n";
 					
 					properties += string.Format(
-									_template.GetValue("//Customrelations/property"),
+									_template.GetValue(relation.WeakRelations.Count > 0 ? "//Customrelations/weakProperty" : "//Customrelations/property"),
 									_settings.GetCollectionName(relation.ChildTable.PersistentName),
 									relation.ParentProperty,
 									relation.ParentTable.PersistentName,
