@@ -140,6 +140,11 @@ namespace Welvevio.DataLayerGenerator.Tests
 			Assert.False(File.Exists(Path.Combine(output, "Order.cs")));
 			Assert.Contains("Generated CategoryBase.", File.ReadAllText(Path.Combine(output, "Welvevio.DataLayerGenerator.log")));
 			Pages.Close(page);
+
+			page = ShowGeneratePage("NorthWind.Data", Path.Combine(Folder, "again"));
+			Pages.Control<Button>(page, "cmdGenerate").PerformClick();
+			Assert.Equal("Generated: 33", Pages.Control<Label>(page, "lblSucceeded").Text);
+			Pages.Close(page);
 		}
 
 		[Fact]

@@ -17,6 +17,9 @@ namespace Welvevio.DataLayerGenerator.UI
 
         private const string LOG_FILE_NAME = "Welvevio.DataLayerGenerator.log";
 
+        // The page whose Generate runs: the plug-ins stay in the shared settings, and report to it.
+        private static GenerateCode _generatingPage;
+
         private Dictionary<string, ListViewItem> _items = new Dictionary<string, ListViewItem>();
         private OutputLogger _logger;
         private int _succeeded;
@@ -88,8 +91,8 @@ namespace Welvevio.DataLayerGenerator.UI
 
         private void AddPlugin(IWriterPlugin plugin)
         {
-            plugin.GeneratingObject += new EventHandler<GeneratingObjectEventArgs>(plugin_GeneratingObject);
-            plugin.GeneratedObject += new EventHandler<GeneratedObjectEventArgs>(plugin_GeneratedObject);
+            plugin.GeneratingObject += delegate(object sender, GeneratingObjectEventArgs e) { _generatingPage.plugin_GeneratingObject(sender, e); };
+            plugin.GeneratedObject += delegate(object sender, GeneratedObjectEventArgs e) { _generatingPage.plugin_GeneratedObject(sender, e); };
             _settings.WriterPlugin.Add(plugin);
         }
 
@@ -107,6 +110,7 @@ namespace Welvevio.DataLayerGenerator.UI
             }
 
             FillSettings();
+            _generatingPage = this;
             Directory.CreateDirectory(_settings.OutputDirectoy);
             _settings.StorageSchema = _StorageSchema;
             _settings.Connection = _connection;
