@@ -2,7 +2,9 @@
 // program calls, serving a catalog from the SQL script "<Initial Catalog>.sql" in the current directory,
 // loaded into an in-memory SQLite database (Mono.Data.Sqlite). The schema rowsets are read from the
 // engine's own schema; stored procedures are described by the script in the catalog tables sysobjects,
-// syscolumns and systypes, which this stand-in keeps with an object_id function.
+// syscolumns and systypes, which this stand-in keeps with an object_id function. The procedures that the
+// SqlClient stand-in (SqlClient.cs) creates or drops are kept in "<Initial Catalog>.procedures.sql", which
+// replaces the catalog's procedures after the script is loaded.
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
@@ -56,12 +58,15 @@ INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueide
  (106, 'decimal', 17), (127, 'bigint', 8), (165, 'varbinary', 8000), (167, 'varchar', 8000), (175, 'char', 8000),
  (231, 'nvarchar', 8000), (239, 'nchar', 8000);";
 
+		// The catalog's objects by name when the running command started, for object_id: a query of the engine
+		// from inside a function deadlocks when the finalizer of another command's statement runs meanwhile.
 		[ThreadStatic]
-		internal static SqliteConnection Current;
+		internal static Dictionary<string, object> Objects;
 
 		private SqliteConnection _engine;
 		private string _connectionString = string.Empty;
 		private string _database = string.Empty;
+		private string _procedures;
 
 		static OleDbConnection()
 		{
@@ -107,6 +112,9 @@ INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueide
 				if (!File.Exists(path))
 					throw new InvalidOperationException(string.Format("Cannot open database \"{0}\" requested by the login. The login failed.", catalog));
 				script = File.ReadAllText(path);
+				_procedures = Path.Combine(Environment.CurrentDirectory, catalog + ".procedures.sql");
+				if (File.Exists(_procedures))
+					script += "\n" + File.ReadAllText(_procedures);
 			}
 
 			SqliteConnection engine = new SqliteConnection("Data Source=:memory:");
@@ -123,6 +131,18 @@ INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueide
 		{
 			using (SqliteCommand command = new SqliteCommand(sql, engine))
 				command.ExecuteNonQuery();
+		}
+
+		/// <summary>
+		/// Keeps the catalog's stored procedures, as they are now, in the file that Open loads after the script.
+		/// </summary>
+		internal void SaveProcedures()
+		{
+			const string sql = @"SELECT 'DELETE FROM sysobjects; DELETE FROM syscolumns;'
+ || ifnull((SELECT char(10) || 'INSERT INTO sysobjects VALUES ' || group_concat(printf('(%d, %Q, %Q)', id, name, xtype), ', ') || ';' FROM sysobjects), '')
+ || ifnull((SELECT char(10) || 'INSERT INTO syscolumns VALUES ' || group_concat(printf('(%d, %Q, %d, %d, %d, %d)', id, name, xtype, length, colid, isoutparam), ', ') || ';' FROM syscolumns), '')";
+			using (SqliteCommand command = new SqliteCommand(sql, Engine))
+				File.WriteAllText(_procedures, (string)command.ExecuteScalar() + "\n");
 		}
 
 		public void Close()
@@ -229,11 +249,8 @@ INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueide
 			public override object Invoke(object[] args)
 			{
 				string name = Convert.ToString(args[0]).Trim().TrimStart('[').TrimEnd(']');
-				using (SqliteCommand command = new SqliteCommand("SELECT id FROM sysobjects WHERE name = ?", Current))
-				{
-					command.Parameters.AddWithValue("@name", name);
-					return command.ExecuteScalar();
-				}
+				object id;
+				return Objects.TryGetValue(name, out id) ? id : null;
 			}
 		}
 	}
@@ -285,7 +302,11 @@ INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueide
 		public OleDbDataReader ExecuteReader(CommandBehavior behavior)
 		{
 			_command.Connection = _connection.Engine;
-			OleDbConnection.Current = _connection.Engine;
+			OleDbConnection.Objects = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+			using (SqliteCommand objects = new SqliteCommand("SELECT name, id FROM sysobjects", _connection.Engine))
+			using (SqliteDataReader reader = objects.ExecuteReader())
+				while (reader.Read())
+					OleDbConnection.Objects[reader.GetString(0)] = reader.GetValue(1);
 			return new OleDbDataReader(_command.ExecuteReader(behavior));
 		}
 

@@ -148,6 +148,25 @@ namespace Welvevio.DataLayerGenerator.Tests
 			Assert.Contains("File already exists", failures[0]);
 		}
 
+		[Fact]
+		public void CreatedProceduresAreInTheSchemaOfANewConnection()
+		{
+			_settings.GenerateStoredProcedure = true;
+			_settings.SaveStoredProcedureSQLFile = false;
+			Assert.Empty(Generate(new SQLWriterPlugin.WriterPluginImplementor()));
+			Assert.Empty(Generate(new SQLWriterPlugin.WriterPluginImplementor()));
+
+			OleDbConnection connection = null;
+			Open("localhost", "NorthWind", ref connection);
+			StorageSchema schema = Load(connection);
+			StoredProcedure insert = schema.Procedures.Find(p => p.Name == "sp_Categories_Insert");
+			Assert.Equal(new[] { "CategoryName", "Description", "RowsAffected" }, insert.Parameters.ConvertAll(p => p.ParamName));
+			Assert.Equal("nvarchar", insert.Parameters[0].ParamType);
+			Assert.True(insert.Parameters[2].IsOut);
+			Assert.Single(schema.Procedures, p => p.Name == "sp_Products_SelectAll");
+			Assert.Contains(schema.Procedures, p => p.Name == "SalesByCategory");
+		}
+
 		[Theory]
 		[InlineData(Settings.CODING_STYLE_PASCAL, Settings.COLLECTION_NAMING_PLURAL)]
 		[InlineData(Settings.CODING_STYLE_HUNGARIAN, Settings.COLLECTION_NAMING_WORD_COLLECION)]
