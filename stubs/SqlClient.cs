@@ -12,7 +12,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SqlClient
 {
-	public sealed class SqlConnection : IDisposable
+	public sealed class SqlConnection
 	{
 		private readonly OleDbConnection _catalog = new OleDbConnection();
 
@@ -34,14 +34,9 @@ namespace System.Data.SqlClient
 		{
 			_catalog.Close();
 		}
-
-		public void Dispose()
-		{
-			Close();
-		}
 	}
 
-	public sealed class SqlCommand : IDisposable
+	public sealed class SqlCommand
 	{
 		private SqlConnection _connection;
 		private string _commandText = string.Empty;
@@ -70,10 +65,6 @@ namespace System.Data.SqlClient
 					Execute(statement);
 			_connection.Catalog.SaveProcedures();
 			return -1;
-		}
-
-		public void Dispose()
-		{
 		}
 
 		private void Execute(TSqlStatement statement)
