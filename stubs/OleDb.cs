@@ -78,7 +78,12 @@ INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueide
 		public string ConnectionString
 		{
 			get { return _connectionString; }
-			set { _connectionString = value ?? string.Empty; }
+			set
+			{
+				if (State == ConnectionState.Open)
+					throw new InvalidOperationException("Not allowed to change the 'ConnectionString' property. The connection's current state is open.");
+				_connectionString = value ?? string.Empty;
+			}
 		}
 
 		public string Database { get { return _database; } }

@@ -20,6 +20,7 @@ namespace Welvevio.DataLayerGenerator.Tests
 			OleDbConnection connection = null;
 			Assert.Equal("", Open("localhost", "NorthWind", ref connection));
 			Assert.Equal("NorthWind", connection.Database);
+			Assert.Equal("", ConnectionHandler.TestConnectionString(connection.ConnectionString, ref connection));
 
 			StorageSchema schema = Load(connection);
 			Assert.Equal(7, schema.Tables.Count);

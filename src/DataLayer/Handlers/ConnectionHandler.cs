@@ -153,6 +153,7 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Handlers
         {
             try
             {
+                _OleDbConnection.Close();
                 _OleDbConnection.ConnectionString = ConnectionString;
                 _OleDbConnection.Open();
 
