@@ -12,6 +12,7 @@ CREATE TABLE [Products] (
 	[ProductName] nvarchar(40) NOT NULL,
 	[CategoryID] integer NULL REFERENCES [Categories] ([CategoryID]),
 	[UnitPrice] money NULL DEFAULT (0),
+	[Weight] real NULL DEFAULT (0.5),
 	[Discontinued] bit NOT NULL DEFAULT (0));
 
 CREATE TABLE [Orders] (
@@ -34,6 +35,7 @@ CREATE TABLE [Shipments] (
 	FOREIGN KEY ([OrderID], [ProductID]) REFERENCES [OrderDetails] ([OrderID], [ProductID]));
 
 CREATE TABLE [Product Log] (
+	[LogID] uniqueidentifier NOT NULL DEFAULT (newid()),
 	[Message] nvarchar(200) NOT NULL,
 	[LoggedOn] datetime NULL DEFAULT (getdate()));
 

@@ -54,7 +54,7 @@ CREATE TEMP TABLE sysobjects (id int PRIMARY KEY, name nvarchar(128) NOT NULL, x
 CREATE TEMP TABLE syscolumns (id int NOT NULL, name nvarchar(128) NOT NULL, xtype int NOT NULL, length int NOT NULL, colid int NOT NULL, isoutparam int NOT NULL DEFAULT 0);
 CREATE TEMP TABLE systypes (xtype int PRIMARY KEY, name nvarchar(128) NOT NULL, length int NOT NULL);
 INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueidentifier', 16), (48, 'tinyint', 1),
- (52, 'smallint', 2), (56, 'int', 4), (60, 'money', 8), (61, 'datetime', 8), (62, 'float', 8), (104, 'bit', 1),
+ (52, 'smallint', 2), (56, 'int', 4), (59, 'real', 4), (60, 'money', 8), (61, 'datetime', 8), (62, 'float', 8), (104, 'bit', 1),
  (106, 'decimal', 17), (127, 'bigint', 8), (165, 'varbinary', 8000), (167, 'varchar', 8000), (175, 'char', 8000),
  (231, 'nvarchar', 8000), (239, 'nchar', 8000);";
 

@@ -183,6 +183,7 @@ namespace Welvevio.DataLayerGenerator.Tests
 			Assert.Empty(results.Errors);
 			Assert.Matches(@"OrderedIn\s+\{\s+get\s+\{\s+\w+ result = new \w+\(\);\s+foreach \(OrderDetailBase link", File.ReadAllText(Path.Combine(_output, "ProductBase.cs")));
 			Assert.NotNull(results.CompiledAssembly.GetType("NorthWind.Data.CategoryPrimaryKey"));
+			Assert.Contains("= \"UK\";", File.ReadAllText(Path.Combine(_output, "OrderBase.cs")));
 			Assert.Contains("Initial Catalog=NorthWind", File.ReadAllText(Path.Combine(_output, "Welvevio.DataLayer.config")));
 		}
 

@@ -259,17 +259,19 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Storages
             if (_defaultValue.ToString().Trim() == "")
                 return "";
 
-            string defaultValue = _defaultValue.ToString().Trim().ToLower().TrimStart("(".ToCharArray()).TrimEnd(")".ToCharArray());
+            string defaultValue = _defaultValue.ToString().Trim().TrimStart("(".ToCharArray()).TrimEnd(")".ToCharArray());
 
-            switch (defaultValue)
+            switch (defaultValue.ToLower())
             {
                 case "newsequentialid(": return "";
+                case "newid(": return "";
                 case "getdate(": return "";
+                case "getutcdate(": return "";
                 case "suser_sname(": return "";
                 case "app_name(": return "";
             }
 
-            if (defaultValue.StartsWith("n'"))
+            if (defaultValue.ToLower().StartsWith("n'"))
             {
                 defaultValue = defaultValue.Substring(2, defaultValue.Length - 3);
                 defaultValue = defaultValue.Replace("''", "'").Replace("\"", "\\\"");
@@ -294,7 +296,8 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Storages
                      Type == typeof(float) ||
                      Type == typeof(double))
             {
-                return "= " + defaultValue.ToString();
+                string suffix = Type == typeof(float) ? "f" : "";
+                return "= " + defaultValue.ToString() + suffix;
             }
             else if (Type == typeof(DateTime))
             {
