@@ -46,7 +46,7 @@ CREATE VIEW [ProductList] AS
 -- Stored procedures: SalesByCategory (@CategoryName nvarchar(15)) and
 -- ProductCountByCategory (@CategoryID int, @ProductCount int OUTPUT).
 INSERT INTO sysobjects (id, name, xtype) VALUES (1001, 'SalesByCategory', 'P'), (1002, 'ProductCountByCategory', 'P');
-INSERT INTO syscolumns (id, name, xtype, length, colid, isoutparam) VALUES
-	(1001, '@CategoryName', 231, 30, 1, 0),
-	(1002, '@CategoryID', 56, 4, 1, 0),
-	(1002, '@ProductCount', 56, 4, 2, 1);
+INSERT INTO syscolumns (id, name, xtype, xusertype, length, colid, isoutparam) VALUES
+	(1001, '@CategoryName', 231, 231, 30, 1, 0),
+	(1002, '@CategoryID', 56, 56, 4, 1, 0),
+	(1002, '@ProductCount', 56, 56, 4, 2, 1);

@@ -51,12 +51,14 @@ namespace System.Data.OleDb
 		private static readonly string[] LocalServers = { "localhost", "(local)", ".", "127.0.0.1", Environment.MachineName.ToLower() };
 		private const string CatalogTables = @"
 CREATE TEMP TABLE sysobjects (id int PRIMARY KEY, name nvarchar(128) NOT NULL, xtype char(2) NOT NULL);
-CREATE TEMP TABLE syscolumns (id int NOT NULL, name nvarchar(128) NOT NULL, xtype int NOT NULL, length int NOT NULL, colid int NOT NULL, isoutparam int NOT NULL DEFAULT 0);
-CREATE TEMP TABLE systypes (xtype int PRIMARY KEY, name nvarchar(128) NOT NULL, length int NOT NULL);
-INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueidentifier', 16), (48, 'tinyint', 1),
+CREATE TEMP TABLE syscolumns (id int NOT NULL, name nvarchar(128) NOT NULL, xtype int NOT NULL, xusertype int NOT NULL, length int NOT NULL, colid int NOT NULL, isoutparam int NOT NULL DEFAULT 0);
+CREATE TEMP TABLE systypes (xtype int NOT NULL, name nvarchar(128) NOT NULL, length int NOT NULL, xusertype int);
+INSERT INTO systypes (xtype, name, length) VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueidentifier', 16), (48, 'tinyint', 1),
  (52, 'smallint', 2), (56, 'int', 4), (59, 'real', 4), (60, 'money', 8), (61, 'datetime', 8), (62, 'float', 8), (104, 'bit', 1),
  (106, 'decimal', 17), (127, 'bigint', 8), (165, 'varbinary', 8000), (167, 'varchar', 8000), (175, 'char', 8000),
- (231, 'nvarchar', 8000), (239, 'nchar', 8000);";
+ (231, 'nvarchar', 8000), (239, 'nchar', 8000);
+UPDATE systypes SET xusertype = xtype;
+INSERT INTO systypes VALUES (231, 'sysname', 256, 256);";
 
 		// The catalog's objects by name when the running command started, for object_id: a query of the engine
 		// from inside a function deadlocks when the finalizer of another command's statement runs meanwhile.
@@ -145,7 +147,7 @@ INSERT INTO systypes VALUES (34, 'image', 16), (35, 'text', 16), (36, 'uniqueide
 		{
 			const string sql = @"SELECT 'DELETE FROM sysobjects; DELETE FROM syscolumns;'
  || ifnull((SELECT char(10) || 'INSERT INTO sysobjects VALUES ' || group_concat(printf('(%d, %Q, %Q)', id, name, xtype), ', ') || ';' FROM sysobjects), '')
- || ifnull((SELECT char(10) || 'INSERT INTO syscolumns VALUES ' || group_concat(printf('(%d, %Q, %d, %d, %d, %d)', id, name, xtype, length, colid, isoutparam), ', ') || ';' FROM syscolumns), '')";
+ || ifnull((SELECT char(10) || 'INSERT INTO syscolumns VALUES ' || group_concat(printf('(%d, %Q, %d, %d, %d, %d, %d)', id, name, xtype, xusertype, length, colid, isoutparam), ', ') || ';' FROM syscolumns), '')";
 			using (SqliteCommand command = new SqliteCommand(sql, Engine))
 				File.WriteAllText(_procedures, (string)command.ExecuteScalar() + "\n");
 		}

@@ -112,21 +112,21 @@ namespace System.Data.SqlClient
 			foreach (ProcedureParameter parameter in parameters)
 			{
 				string type = parameter.DataType.Name.BaseIdentifier.Value;
-				object[] systype = Row("SELECT xtype, length, name FROM systypes WHERE name = @p0 COLLATE NOCASE", type);
+				object[] systype = Row("SELECT xtype, length, name, xusertype FROM systypes WHERE name = @p0 COLLATE NOCASE", type);
 				if (systype == null)
 					throw new InvalidOperationException(string.Format("Column, parameter, or variable #{0}: Cannot find data type {1}.", columns.Count + 1, type));
 
 				ParameterizedDataTypeReference sized = parameter.DataType as ParameterizedDataTypeReference;
 				int length = Length((string)systype[2], Convert.ToInt32(systype[1]), sized == null ? new List<Literal>() : sized.Parameters);
-				columns.Add(new object[] { parameter.VariableName.Value, systype[0], length, columns.Count + 1,
+				columns.Add(new object[] { parameter.VariableName.Value, systype[0], systype[3], length, columns.Count + 1,
 					parameter.Modifier == ParameterModifier.Output ? 1 : 0 });
 			}
 
 			long id = (long)Row("SELECT ifnull(max(id), 1000) + 1 FROM sysobjects")[0];
 			Row("INSERT INTO sysobjects (id, name, xtype) VALUES (@p0, @p1, 'P')", id, name);
 			foreach (object[] column in columns)
-				Row("INSERT INTO syscolumns (id, name, xtype, length, colid, isoutparam) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
-					id, column[0], column[1], column[2], column[3], column[4]);
+				Row("INSERT INTO syscolumns (id, name, xtype, xusertype, length, colid, isoutparam) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
+					id, column[0], column[1], column[2], column[3], column[4], column[5]);
 		}
 
 		/// <summary>

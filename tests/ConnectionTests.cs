@@ -50,6 +50,7 @@ namespace Welvevio.DataLayerGenerator.Tests
 
 			StoredProcedure count = schema.Procedures.Find(p => p.Name == "ProductCountByCategory");
 			Assert.Equal(2, schema.Procedures.Count);
+			Assert.Single(schema.Procedures.Find(p => p.Name == "SalesByCategory").Parameters);
 			Assert.Equal("CategoryID", count.Parameters[0].ParamName);
 			Assert.Equal("int", count.Parameters[0].ParamType);
 			Assert.False(count.Parameters[0].IsOut);

@@ -346,7 +346,7 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Handlers
             string sql = @"select  s.name, t.name as [type], t.length,isoutparam
 				 from  syscolumns s
 				 inner join systypes t
-				 on s.xtype = t.xtype 
+				 on s.xusertype = t.xusertype 
 				 where id = object_id(?)";
 
             OleDbCommand command = new OleDbCommand(sql);
