@@ -32,6 +32,7 @@ CREATE TABLE [Shipments] (
 	[OrderID] integer NOT NULL,
 	[ProductID] integer NOT NULL,
 	[ShippedOn] datetime NULL,
+	[CARGO] nvarchar(40) NULL,
 	FOREIGN KEY ([OrderID], [ProductID]) REFERENCES [OrderDetails] ([OrderID], [ProductID]));
 
 CREATE TABLE [Product Log] (

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Welvevio.DataLayerGenerator.BusinessLayer;
 using System.Data.SqlClient;
@@ -49,13 +50,14 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
                 while (script != "")
                 {
 
-                    indexSemiColumn = script.IndexOf("GO");
+                    Match separator = Regex.Match(script, @"^\s*GO\s*$", RegexOptions.Multiline);
+                    indexSemiColumn = separator.Success ? separator.Index : script.Length;
 
                     command.CommandText = script.Substring(0, indexSemiColumn).Trim();
 
                     command.ExecuteNonQuery();
 
-                    script = script.Substring(indexSemiColumn+2).Trim();
+                    script = script.Substring(indexSemiColumn + separator.Length).Trim();
 
                 }
 
