@@ -296,7 +296,7 @@ namespace Welvevio.DataLayerGenerator.UI
 
                     System.Drawing.Graphics g = lblLiveConnection.CreateGraphics();
 
-                    System.Drawing.SizeF sz = g.MeasureString(lblLiveConnection.Text, lblLiveConnection.Font);
+                    System.Drawing.SizeF sz = g.MeasureString(connectionstring, lblLiveConnection.Font);
 
                     var width = sz.Width;
                     var height = sz.Height;
