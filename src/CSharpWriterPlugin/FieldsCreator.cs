@@ -68,7 +68,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
                             string objFieldName = string.Empty;
                             string prefix = _settings.GetFieldPrefix(Resources.LanguageName, column);
 
-                            string fName = _settings.CodeStyle == 1 ? column.ObjectFieldName : column.PropertyName;
+                            string fName = _settings.CodeStyle == Settings.CODING_STYLE_PASCAL ? column.ObjectFieldName : column.PropertyName;
 
                             fName = prefix + fName;
                             

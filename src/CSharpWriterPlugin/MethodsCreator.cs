@@ -147,7 +147,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
 										if( !(methodType == PARAMS_USE_ALL_EXCEPT_PK && field.Identifier && field.AutoNumber))
 										{
 											string prefix = _settings.GetFieldPrefix(Resources.LanguageName, field);
-											string name = _settings.CodeStyle == CodeFormats.Default ? field.ObjectFieldName : field.PropertyName;
+											string name = _settings.CodeStyle == Settings.CODING_STYLE_PASCAL ? field.ObjectFieldName : field.PropertyName;
 													
 											commentString += string.Format(method.SelectSingleNode("./body/inputParameterComment").InnerText,field.PropertyName, name, prefix);
 											commentString += string.Format(method.SelectSingleNode("./body/inputParameter").InnerText,field.PropertyName, methodName.Equals("InsertWithDefaultValues") ? name + "NonDefault" : name, prefix);
@@ -162,7 +162,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
 									if(field.Identifier )
 									{
 										string prefix = _settings.GetFieldPrefix(Resources.LanguageName, field);
-										string name = _settings.CodeStyle == CodeFormats.Default ? field.ObjectFieldName : field.PropertyName;
+										string name = _settings.CodeStyle == Settings.CODING_STYLE_PASCAL ? field.ObjectFieldName : field.PropertyName;
 
 										commentString += string.Format(method.SelectSingleNode("./body/inputParameterComment").InnerText,field.PropertyName, name, prefix);
 										commentString += string.Format(method.SelectSingleNode("./body/inputParameter").InnerText,field.PropertyName, name, prefix);
@@ -414,7 +414,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
 				{
 					fieldPrefix = _settings.GetFieldPrefix(Resources.LanguageName, field);
 					fieldPrefix = string.Empty; // this leaves it blank for use inside the function body.
-					columnName = (_settings.CodeStyle == CodeFormats.Default ? field.ObjectFieldName : field.PropertyName);			
+					columnName = (_settings.CodeStyle == Settings.CODING_STYLE_PASCAL ? field.ObjectFieldName : field.PropertyName);			
 
 					colFieldFormattedType = _settings.TypeConverter.GetFormattedType(Resources.LanguageName, field,"{0}?");
 

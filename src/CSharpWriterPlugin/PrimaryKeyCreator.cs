@@ -42,7 +42,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
 
         #endregion
 
-        #region IPersistentInfo Members
+        #region IPersistentCreator Members
 
         public string GetPersistent()
         {

@@ -171,7 +171,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
         {
 
             string prefix = _settings.GetFieldPrefix(Properties.Resources.LanguageName,field);
-            string name = (_settings.CodeStyle == CodeStyle.CamelCase) ? field.ObjectFieldName : field.PropertyName;
+            string name = (_settings.CodeStyle == Settings.CODING_STYLE_PASCAL) ? field.ObjectFieldName : field.PropertyName;
             string region = _template.GetValue("//getAccessor");
             return string.Format(region, "{", name, "}", prefix);
 
@@ -185,7 +185,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
             string argumentException = string.Empty;
             string outOfRangeException = string.Empty;
             string prefix = _settings.GetFieldPrefix(Properties.Resources.LanguageName,field);
-            string name = (_settings.CodeStyle == CodeStyle.CamelCase) ? field.ObjectFieldName : field.PropertyName;
+            string name = (_settings.CodeStyle == Settings.CODING_STYLE_PASCAL) ? field.ObjectFieldName : field.PropertyName;
 
             if ((field.Type == typeof(string)) && !(field.AllowDBNull))
             {

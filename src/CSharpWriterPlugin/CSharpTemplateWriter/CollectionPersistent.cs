@@ -39,7 +39,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
         }
         #endregion
 
-        #region IPersistentInfo Members
+        #region IGeneratedObject Members
 
         public bool Generate
         {

@@ -18,7 +18,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
 
         #endregion
 
-        #region IPersistentInfo Members
+        #region IGeneratedObject Members
 
         public bool Generate
         {

@@ -37,7 +37,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
         }
         #endregion
 
-        #region IPersistentInfo Members
+        #region IGeneratedObject Members
 
         public bool Generate
         {

@@ -53,7 +53,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
         }
         #endregion
 
-        #region IBLWriterPlugin Members
+        #region IWriterPlugin Members
 
         public event EventHandler<GeneratingObjectEventArgs> GeneratingObject;
 

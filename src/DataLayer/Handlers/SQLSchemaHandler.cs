@@ -151,15 +151,15 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Handlers
                     AddIndex(table.Indexes, table.Fields, schemaIndex);
                 }
 
-                DataTable schemaTable2 = _connection.GetSchema("Columns", new String[] { null, "dbo", tableName });
+                DataTable columnsTable = _connection.GetSchema("Columns", new String[] { null, "dbo", tableName });
                 foreach (Field field in table.Fields)
                 {
-                    DataRow[] schemaRow2 = schemaTable2.Select(
+                    DataRow[] columnRows = columnsTable.Select(
                         string.Format("COLUMN_NAME='{0}'", field.FieldName));
 
-                    if (schemaRow2.Length > 0)
+                    if (columnRows.Length > 0)
                     {
-                        field.DefaultValue = schemaRow2[0]["COLUMN_DEFAULT"];                         
+                        field.DefaultValue = columnRows[0]["COLUMN_DEFAULT"];                         
                     }
                 }
             }
@@ -360,9 +360,9 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Handlers
                 {
                     ProcedureParam param = new ProcedureParam();
 
-                    param.ParamName = dataReader.GetString(dataReader.GetOrdinal("name")).TrimStart("@".ToCharArray()); ;
+                    param.ParamName = dataReader.GetString(dataReader.GetOrdinal("name")).TrimStart("@".ToCharArray());
                     param.ParamType = dataReader.GetString(dataReader.GetOrdinal("type"));
-                    param.IsOut = dataReader.GetInt32(dataReader.GetOrdinal("isoutparam")) == 1 ? true : false;
+                    param.IsOut = dataReader.GetInt32(dataReader.GetOrdinal("isoutparam")) == 1;
 
                     procedure.Parameters.Add(param);
 

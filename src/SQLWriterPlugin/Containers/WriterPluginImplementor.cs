@@ -45,19 +45,19 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
 
                 command.Connection.Open();
 
-                int indexSemiColumn = 0;
+                int separatorIndex = 0;
 
                 while (script != "")
                 {
 
                     Match separator = Regex.Match(script, @"^\s*GO\s*$", RegexOptions.Multiline);
-                    indexSemiColumn = separator.Success ? separator.Index : script.Length;
+                    separatorIndex = separator.Success ? separator.Index : script.Length;
 
-                    command.CommandText = script.Substring(0, indexSemiColumn).Trim();
+                    command.CommandText = script.Substring(0, separatorIndex).Trim();
 
                     command.ExecuteNonQuery();
 
-                    script = script.Substring(indexSemiColumn + separator.Length).Trim();
+                    script = script.Substring(separatorIndex + separator.Length).Trim();
 
                 }
 
@@ -149,7 +149,7 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
         }
         #endregion
 
-        #region IBLWriterPlugin Members
+        #region IWriterPlugin Members
 
 
         public event EventHandler<GeneratingObjectEventArgs> GeneratingObject;
