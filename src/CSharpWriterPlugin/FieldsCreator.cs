@@ -77,7 +77,6 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
                             fName = fName.PadRight(25, ' ');
                             
                             objFieldName = objFieldName.PadRight(25, ' ');
-                            string type = _settings.TypeConverter.GetFormattedType(Resources.LanguageName, column, "{0}?").PadRight(15, ' ');
                             string defType = _settings.TypeConverter.GetFormattedTypeForNodDefault(Resources.LanguageName, column, "{0}?").PadRight(15, ' ');
                             fields += string.Format(_template.GetValue("//properties/field"), defType, fName, defaultValue, prefix);
                             fields += "\r\n";

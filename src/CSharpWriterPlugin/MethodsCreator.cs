@@ -355,8 +355,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
 				commentString += string.Format(method.SelectSingleNode("./body/executionStatement").InnerText,_table.TableName, _settings.StoredProcedurePrefix, relation.ChildTable.TableName,relation.ChildProperty);
 
 				//Create the dynamic name 
-				string collectionName;
-                collectionName = _settings.GetCollectionName(relation.ChildTable.PersistentName);
+				string collectionName = _settings.GetCollectionName(relation.ChildTable.PersistentName);
 				commentString += string.Format(method.SelectSingleNode("./body/returnValue").InnerText,collectionName,relation.ChildTable.PersistentName ,_settings.Namespace ,_table.PersistentName);
 
 				commentString = string.Format(method.SelectSingleNode("./body/declaration").InnerText, commentString, _table.PersistentName,  _table.TableName, relation.ChildTable.TableName,relation.ChildProperty);
@@ -457,8 +456,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
 									index.Name);
 				
 				// *** Return Values.
-				String s = method.SelectSingleNode("./body/returnValue").InnerText.Replace("{0}",_table.PersistentName);
-				commentString += s;
+				commentString += method.SelectSingleNode("./body/returnValue").InnerText.Replace("{0}",_table.PersistentName);
 
 				commentString = string.Format(
 									method.SelectSingleNode("./body/declaration").InnerText,

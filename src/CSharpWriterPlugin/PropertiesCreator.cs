@@ -137,9 +137,7 @@ namespace Welvevio.DataLayerGenerator.CSharpWriterPlugin
 
             }
 
-            string setAccessor = string.Empty;
-
-            setAccessor = CreateSetAccessor(field, string.Empty);
+            string setAccessor = CreateSetAccessor(field, string.Empty);
 
             return string.Format(region, comment, modifier, null, _settings.TypeConverter.GetFormattedTypeForNodDefault(Properties.Resources.LanguageName, field, "{0}?"), field.PropertyName, @"{", CreateGetAccessor(field), setAccessor, @"}");
         }

@@ -11,7 +11,7 @@ namespace Welvevio.DataLayerGenerator.UI
         {
             InitializeComponent();
 
-            lblVersion.Text = "Version " + Application.ProductVersion.ToString();
+            lblVersion.Text = "Version " + Application.ProductVersion;
         }
 
         private bool CheckConnection()
@@ -20,18 +20,14 @@ namespace Welvevio.DataLayerGenerator.UI
             {
                 if (_connection.State != System.Data.ConnectionState.Open)
                 {
-                    MessageBoxIcon icon = MessageBoxIcon.Hand;
-
-                    MessageBox.Show("Please set up the database connection before proceeding", "Connection Error", MessageBoxButtons.OK, icon);
+                    MessageBox.Show("Please set up the database connection before proceeding", "Connection Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                     return false;
                 }
             }
             else
             {
-                MessageBoxIcon icon = MessageBoxIcon.Hand;
-
-                MessageBox.Show("Please set up the database connection before proceeding", "Connection Error", MessageBoxButtons.OK, icon);
+                MessageBox.Show("Please set up the database connection before proceeding", "Connection Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 return false;
             }
@@ -267,9 +263,7 @@ namespace Welvevio.DataLayerGenerator.UI
 
                     if (_connection.ConnectionString.IndexOf("Initial Catalog") == -1)
                     {
-                        MessageBoxIcon erroricon = MessageBoxIcon.Hand;
-
-                        MessageBox.Show("Please Enter a valid Initial Catalog", "Connection Error", MessageBoxButtons.OK, erroricon);
+                        MessageBox.Show("Please Enter a valid Initial Catalog", "Connection Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                         try
                         {
@@ -298,10 +292,7 @@ namespace Welvevio.DataLayerGenerator.UI
 
                     System.Drawing.SizeF sz = g.MeasureString(connectionstring, lblLiveConnection.Font);
 
-                    var width = sz.Width;
-                    var height = sz.Height;
-
-                    lblLiveConnection.Height = (int)(((int)(width / lblLiveConnection.Width) + 1) * height);
+                    lblLiveConnection.Height = (int)(((int)(sz.Width / lblLiveConnection.Width) + 1) * sz.Height);
                     lblLiveConnection.Text = connectionstring;
 
                     cmdViewMetaData.Visible = true;
@@ -319,10 +310,8 @@ namespace Welvevio.DataLayerGenerator.UI
                 }
                 else
                 {
-                    MessageBoxIcon erroricon = MessageBoxIcon.Hand;
-
                     MessageBox.Show(
-                        "The attempt to connect to the database was not successful. Please check your connection settings and try again." + "\n\n" + errormessage, "Connection Error", MessageBoxButtons.OK, erroricon);
+                        "The attempt to connect to the database was not successful. Please check your connection settings and try again." + "\n\n" + errormessage, "Connection Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
             finally
@@ -366,9 +355,7 @@ namespace Welvevio.DataLayerGenerator.UI
 
             if (storage.ConnectionString == String.Empty)
             {
-                MessageBoxIcon icon = MessageBoxIcon.Hand;
-
-                MessageBox.Show("Please set up the database connection before proceeding", "Connection Error", MessageBoxButtons.OK, icon);
+                MessageBox.Show("Please set up the database connection before proceeding", "Connection Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 return;
             }

@@ -297,7 +297,7 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Storages
                      Type == typeof(double))
             {
                 string suffix = Type == typeof(float) ? "f" : "";
-                return "= " + defaultValue.ToString() + suffix;
+                return "= " + defaultValue + suffix;
             }
             else if (Type == typeof(DateTime))
             {
