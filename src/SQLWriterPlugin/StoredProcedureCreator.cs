@@ -399,10 +399,10 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
                     scriptComments = string.Format(outputparamDeclarations, _table.TableName, inputparamDeclarations, outputparam, scriptComments, prefix);
 
 
-                    string formattedSched = "\t\t" + inputparamDeclarations.Replace(",", "").Replace("\n", "\n\t\t");
+                    string formattedParameters = "\t\t" + inputparamDeclarations.Replace(",", "").Replace("\n", "\n\t\t");
 
                     scriptComments = scriptComments.Insert(0, string.Format(currentNode.SelectSingleNode("./comments").InnerText,
-                                    _settings.StoredProcedurePrefix, _table.TableName, DateTime.Today.Year, DateTime.Now, formattedSched));
+                                    _settings.StoredProcedurePrefix, _table.TableName, DateTime.Today.Year, DateTime.Now, formattedParameters));
 
 
                     scriptComments = scriptComments.Insert(0, string.Format(currentNode.SelectSingleNode("./dropStatement").InnerText, _table.TableName, prefix));
@@ -482,10 +482,10 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
                     outputparamDeclarations = currentNode.SelectSingleNode("./body/declaration").InnerText;
                     scriptComments = string.Format(outputparamDeclarations, _table.TableName, inputparamDeclarations, outputparam, scriptComments, prefix, relation.ChildTable.TableName, relation.ChildProperty);
 
-                    string formattedSched = "\t\t" + inputparamDeclarations.Replace(",", "").Replace("\n", "\n\t\t");
+                    string formattedParameters = "\t\t" + inputparamDeclarations.Replace(",", "").Replace("\n", "\n\t\t");
 
                     scriptComments = scriptComments.Insert(0, string.Format(currentNode.SelectSingleNode("./comments").InnerText,
-                                    _settings.StoredProcedurePrefix, _table.TableName, DateTime.Today.Year, DateTime.Now, formattedSched, relation.ChildTable.TableName, relation.ChildProperty));
+                                    _settings.StoredProcedurePrefix, _table.TableName, DateTime.Today.Year, DateTime.Now, formattedParameters, relation.ChildTable.TableName, relation.ChildProperty));
                     scriptComments = scriptComments.Insert(0, string.Format(currentNode.SelectSingleNode("./dropStatement").InnerText, _table.TableName, prefix, relation.ChildTable.TableName, relation.ChildProperty));
                     storedProcedure += scriptComments;
                     storedProcedure += "\r\n";
@@ -528,10 +528,10 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
                     outputparamDeclarations = currentNode.SelectSingleNode("./body/declaration").InnerText;
                     scriptComments = string.Format(outputparamDeclarations, _table.TableName, inputparamDeclarations, outputparam, scriptComments, prefix, relation.ParentTable.TableName);
 
-                    string formattedSched = "\t\t" + inputparamDeclarations.Replace(",", "").Replace("\n", "\n\t\t");
+                    string formattedParameters = "\t\t" + inputparamDeclarations.Replace(",", "").Replace("\n", "\n\t\t");
 
                     scriptComments = scriptComments.Insert(0, string.Format(currentNode.SelectSingleNode("./comments").InnerText,
-                                    _settings.StoredProcedurePrefix, _table.TableName, DateTime.Today.Year, DateTime.Now, formattedSched, relation.ParentTable.TableName));
+                                    _settings.StoredProcedurePrefix, _table.TableName, DateTime.Today.Year, DateTime.Now, formattedParameters, relation.ParentTable.TableName));
 
                     scriptComments = scriptComments.Insert(0, string.Format(currentNode.SelectSingleNode("./dropStatement").InnerText, _table.TableName, prefix, relation.ParentTable.TableName));
 
@@ -597,10 +597,10 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
                             outputparamDeclarations = currentNode.SelectSingleNode("./body/declaration").InnerText;
                             scriptComments = string.Format(outputparamDeclarations, _table.TableName, inputparamDeclarations, outputparam, scriptComments, prefix, index.Name);
 
-                            string formattedSched = "\t\t" + inputparamDeclarations.Replace(",", "").Replace("\n", "\n\t\t");
+                            string formattedParameters = "\t\t" + inputparamDeclarations.Replace(",", "").Replace("\n", "\n\t\t");
 
                             scriptComments = scriptComments.Insert(0, string.Format(currentNode.SelectSingleNode("./comments").InnerText,
-                                            _settings.StoredProcedurePrefix, _table.TableName, DateTime.Today.Year, DateTime.Now, formattedSched, index.Name));
+                                            _settings.StoredProcedurePrefix, _table.TableName, DateTime.Today.Year, DateTime.Now, formattedParameters, index.Name));
 
 
                             scriptComments = scriptComments.Insert(0, string.Format(currentNode.SelectSingleNode("./dropStatement").InnerText, _table.TableName, prefix, index.Name));

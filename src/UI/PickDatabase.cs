@@ -66,7 +66,7 @@ namespace Welvevio.DataLayerGenerator.UI
             return servers;
         }
 
-        private void DatabindStorages(bool activatecomon)
+        private void DatabindStorages(bool selectFirst)
         {
             comboBoxSavedConnections.Items.Clear();
 
@@ -76,7 +76,7 @@ namespace Welvevio.DataLayerGenerator.UI
                 comboBoxSavedConnections.Items.Add(storage);
             }
 
-            if (activatecomon && comboBoxSavedConnections.SelectedIndex == -1 && comboBoxSavedConnections.Items.Count > 0)
+            if (selectFirst && comboBoxSavedConnections.SelectedIndex == -1 && comboBoxSavedConnections.Items.Count > 0)
             {
                 comboBoxSavedConnections.SelectedIndex = 0;
             }
