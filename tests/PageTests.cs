@@ -34,6 +34,10 @@ namespace Welvevio.DataLayerGenerator.Tests
 
 				Pages.Control<Button>(page, "cmdTestConnect").PerformClick();
 				Assert.Equal(new[] { "Test Connection Succeeded" }, messages.Shown);
+
+				Pages.Control<ComboBox>(page, "comboBoxSavedConnections").Text = "Data Source";
+				Pages.Control<Button>(page, "cmdTestConnect").PerformClick();
+				Assert.StartsWith("The attempt to connect to the database was not successful.", messages.Shown[1]);
 			}
 			Assert.Equal(7, Pages.Schema.Tables.Count);
 			Assert.Contains("Initial Catalog=NorthWind", File.ReadAllText(Path.Combine(Folder, "Storages.xml")));
@@ -54,6 +58,12 @@ namespace Welvevio.DataLayerGenerator.Tests
 			Assert.False(_schema.Tables[2].Generate);
 			Pages.Control<CheckedListBox>(page, "proceduresListBox").SetItemChecked(1, true);
 			Assert.True(_schema.Procedures[1].Generate);
+
+			using (Dialogs<RelationsPage> relations = new Dialogs<RelationsPage>())
+			{
+				Pages.Control<Button>(page, "relationsButton").PerformClick();
+				Assert.True(relations.Shown.IsDisposed);
+			}
 			Pages.Close(page);
 		}
 
@@ -63,6 +73,14 @@ namespace Welvevio.DataLayerGenerator.Tests
 			Relation relation = new Relation();
 			RelationDialog dialog = new RelationDialog(DialogModes.New, relation);
 			Assert.Equal(7, Pages.Control<ComboBox>(dialog, "parentObjectsComboBox").Items.Count);
+			dialog.Show();
+			using (Dialogs<RelationsItemDialog> items = new Dialogs<RelationsItemDialog>())
+			{
+				dialog.GetType().GetMethod("addRelationButton_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(dialog, new object[] { dialog, EventArgs.Empty });
+				Assert.True(items.Shown.IsDisposed);
+			}
+			Pages.Close(dialog);
 
 			relation.ParentTable = Find(_schema, "Categories");
 			relation.ChildTable = Find(_schema, "Products");

@@ -68,4 +68,36 @@ namespace Welvevio.DataLayerGenerator.Tests
 			_timer.Dispose();
 		}
 	}
+
+	/// <summary>
+	/// Closes the first dialog of type T that the program shows, and keeps it.
+	/// </summary>
+	public sealed class Dialogs<T> : IDisposable where T : Form
+	{
+		public T Shown;
+		private readonly Timer _timer = new Timer();
+
+		public Dialogs()
+		{
+			_timer.Interval = 50;
+			_timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (Shown == null && form is T && form.Visible)
+					{
+						Shown = (T)form;
+						form.Close();
+						return;
+					}
+				}
+			};
+			_timer.Start();
+		}
+
+		public void Dispose()
+		{
+			_timer.Dispose();
+		}
+	}
 }

@@ -244,7 +244,17 @@ namespace Welvevio.DataLayerGenerator.UI
                 if (rdbConnectionString.Checked == true)
                 {
                     // From storages
-                    System.Data.SqlClient.SqlConnectionStringBuilder builder = new System.Data.SqlClient.SqlConnectionStringBuilder(comboBoxSavedConnections.Text);
+                    System.Data.SqlClient.SqlConnectionStringBuilder builder;
+                    try
+                    {
+                        builder = new System.Data.SqlClient.SqlConnectionStringBuilder(comboBoxSavedConnections.Text);
+                    }
+                    catch (Exception exp)
+                    {
+                        MessageBox.Show(
+                            "The attempt to connect to the database was not successful. Please check your connection settings and try again." + "\n\n" + exp.Message, "Connection Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        return;
+                    }
                     connectionstring = ConnectionHandler.GetConnectionString(builder.DataSource, "", builder.InitialCatalog, builder.UserID, builder.Password, builder.IntegratedSecurity);
                 }
                 else if (rdbConnectionBuilder.Checked == true)
@@ -291,6 +301,7 @@ namespace Welvevio.DataLayerGenerator.UI
                     System.Drawing.Graphics g = lblLiveConnection.CreateGraphics();
 
                     System.Drawing.SizeF sz = g.MeasureString(connectionstring, lblLiveConnection.Font);
+                    g.Dispose();
 
                     lblLiveConnection.Height = (int)(((int)(sz.Width / lblLiveConnection.Width) + 1) * sz.Height);
                     lblLiveConnection.Text = connectionstring;
@@ -362,6 +373,7 @@ namespace Welvevio.DataLayerGenerator.UI
 
             MetadataViewer meta = new MetadataViewer(storage, _connection);
             meta.ShowDialog(this);
+            meta.Dispose();
         }
 
         private void cmdNext_Click(object sender, EventArgs e)

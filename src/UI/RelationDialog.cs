@@ -306,6 +306,7 @@ namespace Welvevio.DataLayerGenerator.UI
                 relationsListView.Items.Add(item);
                 _relation.Relations.Add(ri);
             }
+            dialog.Dispose();
         }
 
         private void editRelationButton_Click(object sender, System.EventArgs e)
@@ -341,6 +342,7 @@ namespace Welvevio.DataLayerGenerator.UI
             {
                 PopulateRelationListViewItem(ri, relationsListView.SelectedItems[0]);
             }
+            dialog.Dispose();
         }
 
         private RelationItem GetSelectedRelationItem()
@@ -392,6 +394,7 @@ namespace Welvevio.DataLayerGenerator.UI
                 weakRelationsListView.Items.Add(item);
                 _relation.WeakRelations.Add(ri);
             }
+            dialog.Dispose();
         }
 
         private void editWeakRelationButton_Click(object sender, System.EventArgs e)
@@ -419,6 +422,7 @@ namespace Welvevio.DataLayerGenerator.UI
             {
                 PopulateRelationListViewItem(ri, weakRelationsListView.SelectedItems[0]);
             }
+            dialog.Dispose();
         }
 
         private RelationItem GetSelectedWeakRelationItem()

@@ -317,6 +317,7 @@ namespace Welvevio.DataLayerGenerator.UI
             RelationDialog dialog = new RelationDialog(DialogModes.Edit, relation);
             if (dialog.ShowDialog(this) == DialogResult.OK)
                 PopulateListViewItem(relation, relationsListView.SelectedItems[0]);
+            dialog.Dispose();
         }
 
         private void addButton_Click(object sender, System.EventArgs e)
@@ -333,6 +334,7 @@ namespace Welvevio.DataLayerGenerator.UI
                 relationsListView.Items.Add(item);
                 _pageAddedRelations.Add(relation);
             }
+            dialog.Dispose();
         }
 
         private void deleteButton_Click(object sender, System.EventArgs e)

@@ -101,6 +101,7 @@ namespace Welvevio.DataLayerGenerator.UI
 
             RelationsPage relations = new RelationsPage();
             relations.ShowDialog(this);
+            relations.Dispose();
         }
 
         private void tabPageConnection_Click(object sender, EventArgs e)
