@@ -139,6 +139,7 @@ namespace Welvevio.DataLayerGenerator.Tests
 			string sql = GenerateSql();
 			Assert.Equal(new[] { Path.Combine(_output, "SQLScript.sql") }, Directory.GetFiles(_output, "*.sql"));
 			Assert.Contains("sp_Shipments_Insert", CreatedProcedures(sql));
+			Assert.Equal(sql, GenerateSql());
 
 			File.Delete(Path.Combine(_output, "SQLScript.sql"));
 			_settings.CreateSingleSQLFile = false;

@@ -109,7 +109,12 @@ namespace Welvevio.DataLayerGenerator.SQLWriterPlugin
 
         public void GenerateObjects(Settings settings)
         {
-           
+            // The single file holds the scripts of this run only
+            if (_settings.SaveStoredProcedureSQLFile && _settings.CreateSingleSQLFile)
+            {
+                File.Delete(Path.Combine(settings.OutputDirectoy, string.Format(GENERATED_FILE_NAME, "SQLScript")));
+            }
+
             foreach (IGeneratedObject persistent in _persistents)
             {
                 if (persistent.Generate)
