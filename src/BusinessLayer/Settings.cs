@@ -74,8 +74,9 @@ namespace Welvevio.DataLayerGenerator.BusinessLayer
 					this._saveStoredProcedureSQLFile = bool.Parse(n.SelectSingleNode("./SaveStoredProcedureSQLFile").InnerText);
 					this._generateStoredProcedureCSharpClass = bool.Parse(n.SelectSingleNode("./GenerateStoredProcedureCSharpClass").InnerText);
 				}
-				catch
+				catch (Exception ex)
 				{
+					throw new XmlException("The settings could not be read: " + ex.Message, ex);
 				}
 			}
 		}
