@@ -1,4 +1,5 @@
 using System.Data.OleDb;
+using System.IO;
 using Welvevio.DataLayerGenerator.DataLayer.Handlers;
 using Welvevio.DataLayerGenerator.DataLayer.Storages;
 using Xunit;
@@ -78,6 +79,9 @@ namespace Welvevio.DataLayerGenerator.Tests
 			manager.Load();
 			Assert.Single(manager);
 			Assert.Equal(connectionString, manager[0].ConnectionString);
+
+			File.WriteAllText("Storages.xml", "<storages>");
+			Assert.NotEqual("", ConnectionHandler.AddConnectionStringToXML(connectionString));
 		}
 	}
 }

@@ -290,7 +290,11 @@ namespace Welvevio.DataLayerGenerator.UI
                     int index = comboBoxSavedConnections.FindStringExact(stringtoadd);
                     if (index < 0)
                     {
-                        ConnectionHandler.AddConnectionStringToXML(stringtoadd);
+                        string saveerror = ConnectionHandler.AddConnectionStringToXML(stringtoadd);
+                        if (saveerror != "")
+                        {
+                            MessageBox.Show("The connection could not be saved." + "\n\n" + saveerror, "Connection Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        }
                         _manager = new DataLayer.Storages.StoragesManager();
                         _manager.Load();
                         DatabindStorages(false);

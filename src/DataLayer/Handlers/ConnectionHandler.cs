@@ -168,9 +168,13 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Handlers
             }
         }
 
-        public static void AddConnectionStringToXML(string ConnectionString)
+        /// <summary>
+        /// Adds the connection string to the storages file.
+        /// </summary>
+        /// <returns>String.Empty if the connection string was saved, otherwise a string with the error message.</returns>
+        public static string AddConnectionStringToXML(string ConnectionString)
         {
-            if (ConnectionString.Equals(string.Empty)) return;
+            if (ConnectionString.Equals(string.Empty)) return "";
 
             string XMLPath = Path.Combine(Environment.CurrentDirectory, "Storages.xml");
 
@@ -201,9 +205,11 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Handlers
 
                 objXmlDocument.Save(XMLPath);
 
+                return "";
             }
-            catch (Exception)
+            catch (Exception exp)
             {
+                return exp.Message;
             }
         }
 

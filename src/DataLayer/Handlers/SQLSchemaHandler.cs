@@ -151,7 +151,7 @@ namespace Welvevio.DataLayerGenerator.DataLayer.Handlers
                     AddIndex(table.Indexes, table.Fields, schemaIndex);
                 }
 
-                DataTable columnsTable = _connection.GetSchema("Columns", new String[] { null, "dbo", tableName });
+                DataTable columnsTable = _connection.GetSchema("Columns", new String[] { null, null, tableName });
                 foreach (Field field in table.Fields)
                 {
                     DataRow[] columnRows = columnsTable.Select(
